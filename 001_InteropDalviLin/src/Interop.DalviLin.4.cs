@@ -108,6 +108,20 @@ namespace Interop.DalviLin
         [System.Runtime.InteropServices.DispIdAttribute(16)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void GetProductType(out ushort ProductType);
+        
+        public virtual extern event _IServicesControllerEvents_OnLicenseStatusChangedEventHandler OnLicenseStatusChanged;
+        
+        public virtual extern event _IServicesControllerEvents_OnDisableProductEventHandler OnDisableProduct;
+        
+        public virtual extern event _IServicesControllerEvents_OnBeforeShutdownEventHandler OnBeforeShutdown;
+        
+        public virtual extern event _IServicesControllerEvents_OnNotifyMessageEventHandler OnNotifyMessage;
+        
+        public virtual extern event _IServicesControllerEvents_OnNotifyAddToDictionaryEventHandler OnNotifyAddToDictionary;
+        
+        public virtual extern event _IServicesControllerEvents_OnNotifyResetDictionaryEventHandler OnNotifyResetDictionary;
+        
+        public virtual extern event _IServicesControllerEvents_OnNotifyResetLanguageEventHandler OnNotifyResetLanguage;
     }
     
     /// <summary>
