@@ -64,8 +64,8 @@ namespace SeamlessIE {
                     if (!entry.Key.Contains(error)) {
                         continue;
                     }
-                    foreach (Correction x in entry.Value.Corrections) {
-                        if (x.MistakeText == error && x.CorrectionType == CorrectionType.spelling) {
+                    foreach (ginger.Correction x in entry.Value.Corrections) {
+                        if (x.MistakeText == error && x.CorrectionType == CorrectionType.Spelling) {
                             removed.Add(entry.Key);
                             break; // exit inner foreach
                         }

@@ -212,7 +212,7 @@ namespace SeamlessIE
 
       // Grammar and other non-spelling corrections are dropped only at this one place; a spelling
       // correction is ignored for the same word in every editable.
-      if (correction.Info.CorrectionType != CorrectionTypeEnum.SPELLING)
+      if (correction.Info.CorrectionType != ginger.CorrectionType.Spelling)
       {
         Log.Main.Info("Ignore correction instance, correction={0}.", correction);
         correction.GetSentence().Corrections.Remove(correction);

@@ -11,13 +11,13 @@ namespace SeamlessIE
       return Substring(str, len, false);
     }
 
-    public static string Substring(string str, int len, bool ellipsis)
+    public static string Substring(string str, int len, bool truncated_indicator)
     {
       if (str == null)
         return "<null>";
       if (str.Length <= len)
         return str;
-      if (ellipsis)
+      if (truncated_indicator)
         return str.Substring(0, len) + "...";
       return str.Substring(0, len);
     }
@@ -36,6 +36,9 @@ namespace SeamlessIE
 
     public static void Release(object obj)
     {
+      // The stand-ins are managed objects, which ReleaseComObject refuses.
+      if (!Marshal.IsComObject(obj))
+        return;
       do
       { } while (Marshal.ReleaseComObject(obj) > 0);
     }
