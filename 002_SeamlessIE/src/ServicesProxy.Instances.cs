@@ -20,7 +20,7 @@ namespace SeamlessIE
             {
                 if (controller == null)
                 {
-                    controller = (Interop.DalviLin.ServicesControllerClass)Interaction.CreateObject("DalviLin.ServicesController");
+                    controller = (Interop.DalviLin.ServicesController)Interaction.CreateObject("DalviLin.ServicesController");
                     controller.OnDisableProduct += OnBeforeShutdownEventHandlerEvent;
                 }
                 if (user_mgmt == null)

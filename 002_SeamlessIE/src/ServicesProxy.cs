@@ -22,7 +22,7 @@ namespace SeamlessIE
         private const long TIMEOUT = 5 * MS_TICKS * 1000; // 5 Seconds.
         private const long FAILURE_TIMEOUT = 60 * MS_TICKS * 1000; // 1 Minute.
         public GingerTheTextDone GTT_callback;
-        private Interop.DalviLin.ServicesControllerClass controller;
+        private Interop.DalviLin.ServicesController controller;
         private Interop.DalviLin.IGUserManagement user_mgmt;
         private Interop.DalviLin.IGTrackingManager tracking;
         private Interop.DalviLin.GCorrectionServices oCorrectionServicesClass;
@@ -191,7 +191,7 @@ namespace SeamlessIE
                     oCurrentCorrection.MistakeWordInfos = new ginger.MistakeWordInfo[joaMistakes.Count];
                     for (int indexM = 0; indexM < joaMistakes.Count; indexM++)
                     {
-                        JObject joMistake = (JObject)joaMistakes[indexM];
+                        JObject joMistake = joaMistakes[indexM] as JObject;
                         if (joMistake != null)
                         {
                             ginger.MistakeWordInfo mistakeWordInfo = new ginger.MistakeWordInfo();
