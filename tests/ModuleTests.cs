@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SeamlessIE.Properties;
+using Xunit;
+
+namespace SeamlessIE.Tests
+{
+    public class ModuleTests
+    {
+        const string Fields =
+            "<p><input type='text' id='subject' value='Weekly report'/></p>" +
+            "<textarea id='comment'>The meeting went well. We agreed on the plan.</textarea>" +
+            "<iframe id='editor' src='frame.xhtml'></iframe>" +
+            "<input type='text' id='disabled' disabled='disabled' value='x'/>" +
+            "<input type='text' id='hidden' style='visibility: hidden' value='x'/>" +
+            "<div style='display: none'><input type='text' id='inside_none' value='x'/></div>" +
+            "<input type='text' id='readonly' readonly='true' value='x'/>" +
+            "<textarea id='code' spellcheck='false'>x</textarea>" +
+            "<input type='text' id='search' title='Search, add, or invite' value='x'/>" +
+            "<input type='checkbox' id='box'/>";
+        const string Frame = "<body id='message' contenteditable='true' class='editable LW-avf'>Dear Ann, thanks.</body>";
+
+        static string[] Ids(Host host)
+        {
+            return host.Editables.Select(editable => editable.ToString()).ToArray();
+        }
+
+        [Fact]
+        public void ScanFindsTheInteractiveFieldsAndSkipsTheOthers()
+        {
+            Gui.Run(() =>
+            {
+                using (Host host = new Host(Fields, "http://localhost/page", Frame))
+                {
+                    host.Scan();
+                    Assert.Equal(new[] {
+                        "<Editable: element.tagName=INPUT, element.id=subject>",
+                        "<Editable: element.tagName=TEXTAREA, element.id=comment>",
+                        "<Editable: element.tagName=BODY, element.id=message>" }, Ids(host));
+                    Assert.IsType<EditableBody>(host.Editable("message"));
+                }
+                using (Host host = new Host(Fields, "http://www.google.com/search?q=x", Frame))
+                {
+                    host.Scan();
+                    Assert.Empty(host.Editables);
+                }
+                using (Host host = new Host(Fields, "https://mail.google.com/mail/u/0/", Frame))
+                {
+                    host.Scan();
+                    Assert.IsType<EditableBodySignatureManager>(host.Editable("message"));
+                }
+            });
+        }
+
+        [Fact]
+        public void TypingResplitsOnlyTheChangedSentence()
+        {
+            Gui.Run(() =>
+            {
+                using (Host host = new Host(Fields))
+                {
+                    host.Scan();
+                    List<Sentence> before = Host.Sentences(host.Editable("comment"));
+                    Assert.Equal(new[] { "The meeting went well.", " ", "We agreed on the plan." }, before.Select(s => s.NormalText));
+
+                    host.Type("comment", " Then we left");
+                    Gui.Pump(100);
+
+                    List<Sentence> after = Host.Sentences(host.Editable("comment"));
+                    Assert.Equal(new[] { "The meeting went well.", " ", "We agreed on the plan.", " ", "Then we left" },
+                        after.Select(s => s.NormalText));
+                    Assert.Same(before[0], after[0]);
+                }
+            });
+        }
+
+        [Fact]
+        public void WithTheLicenceRefusedNothingIsCheckedOrUnderlined()
+        {
+            Gui.Run(() =>
+            {
+                using (Host host = new Host("<textarea id='comment'>Thsi has a mistake.</textarea>"))
+                {
+                    host.Scan();
+                    host.Type("comment", " Anothr one.");
+                    Gui.Pump(500);
+
+                    Assert.False(host.Module.Services.IsLicenseGood());
+                    Assert.Null(CorrectionsCache.GetValue("Thsi has a mistake."));
+                    Assert.Null(CorrectionsCache.GetValue("Anothr one."));
+                    Assert.Empty(host.Field("comment").Highlights);
+                }
+            });
+        }
+
+        [Fact]
+        public void RightClickWithoutCorrectionAddsNoItems()
+        {
+            Gui.Run(() =>
+            {
+                using (Host host = new Host(Fields))
+                {
+                    host.Scan();
+                    host.Caret("comment", 5);
+                    Assert.False(host.Field("comment").FireEvent("oncontextmenu").cancelBubble);
+                    Assert.Empty(host.Module.ShowContextMenu());
+                }
+            });
+        }
+
+        [Fact]
+        public void CtrlShiftRReloadsTheSettings()
+        {
+            Gui.Run(() =>
+            {
+                using (Host host = new Host(Fields))
+                {
+                    Settings.Default.MaxSuggestions = 1;
+                    Assert.True(host.Module.PressShortcut("Ctrl+Shift+R"));
+                    Assert.Equal(8, Settings.Default.MaxSuggestions);
+                }
+            });
+        }
+
+        static void WindowMessage(int message)
+        {
+            NativeWindow listener = (NativeWindow)typeof(IEModule).GetField("g_oWinListener", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            typeof(NativeWindow).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(listener, new object[] { Message.Create(listener.Handle, message, IntPtr.Zero, IntPtr.Zero) });
+        }
+
+        [Fact]
+        public void TransactionOrDisabledProductTearsTheFieldsDownUntilItEnds()
+        {
+            Gui.Run(() =>
+            {
+                using (Host host = new Host(Fields))
+                {
+                    host.Scan();
+                    EditableBase comment = host.Editable("comment");
+                    Assert.Equal(2, host.Editables.Count);
+
+                    WindowMessage(0x80FA);
+                    host.Scan();
+                    Assert.Empty(host.Editables);
+                    Assert.False(comment.IsValid());
+                    WindowMessage(0x80FB);
+                    host.Scan();
+                    Assert.Equal(2, host.Editables.Count);
+
+                    new DalviLin.ServicesController().DisableProduct(true);
+                    host.Scan();
+                    Assert.Empty(host.Editables);
+                    new DalviLin.ServicesController().DisableProduct(false);
+                    host.Scan();
+                    Assert.Equal(2, host.Editables.Count);
+                }
+            });
+        }
+
+        [Fact]
+        public void DisconnectCleansUpTheFields()
+        {
+            Gui.Run(() =>
+            {
+                Host host = new Host(Fields, "http://localhost/page", Frame);
+                host.Scan();
+                List<EditableBase> fields = host.Editables;
+                Assert.Equal(3, fields.Count);
+
+                host.Dispose();
+
+                Assert.All(fields, field => Assert.False(field.IsValid()));
+                Assert.False(host.Module.Services.IsProxyInitialized());
+            });
+        }
+    }
+}
