@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using AddinExpress.IE;
 using InternetExplorer;
+using SeamlessIE.ginger;
 
 namespace SeamlessIE.Tests
 {
@@ -60,6 +62,57 @@ namespace SeamlessIE.Tests
         {
             Caret(id, Field(id).Text.Length);
             Browser.Document.Type(text);
+        }
+
+        /// <summary>
+        /// The corrections the service stand-in computes for a sentence, through ServicesProxy
+        /// and Speller as the add-in joins them.
+        /// </summary>
+        public static TextCorrection Check(IEModule module, string sentence)
+        {
+            TextCorrection answer = null;
+            module.Services.CreateInstances();
+            module.Speller.SpellCheck(sentence, false, correction => answer = correction);
+            Gui.WaitFor(() => answer != null);
+            return answer;
+        }
+
+        /// <summary>
+        /// Gives the field's sentence its corrections, as the spelling callback does once the
+        /// licence check has passed; by default those the service stand-in computes.
+        /// </summary>
+        public Sentence Correct(string id, string sentence, TextCorrection correction = null)
+        {
+            EditableBase editable = Editable(id);
+            Sentence target = Sentences(editable).Single(s => s.NormalText == sentence);
+            target.SetCorrections(editable.CreateTextRange(), correction ?? Check(Module, sentence));
+            return target;
+        }
+
+        /// <summary>
+        /// A right-click at offset in the field: its oncontextmenu event, then the module's menu.
+        /// </summary>
+        public List<ADXIEContextMenuItem> RightClick(string id, int offset, out bool cancelBubble)
+        {
+            Caret(id, offset);
+            cancelBubble = Field(id).FireEvent("oncontextmenu").cancelBubble;
+            return Module.ShowContextMenu();
+        }
+
+        public List<ADXIEContextMenuItem> RightClick(string id, int offset)
+        {
+            bool cancelBubble;
+            return RightClick(id, offset, out cancelBubble);
+        }
+
+        public static string[] Captions(List<ADXIEContextMenuItem> menu)
+        {
+            return menu.Select(item => item is ADXIEContextMenuSeparatorItem ? "----" : item.Text).ToArray();
+        }
+
+        public void Click(List<ADXIEContextMenuItem> menu, string caption)
+        {
+            Module.ClickItem(menu.First(item => item.Text.StartsWith(caption)));
         }
 
         /// <summary>

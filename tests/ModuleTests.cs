@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Win32;
+using NLog;
+using NLog.Targets;
 using SeamlessIE.Properties;
 using Xunit;
 
@@ -53,6 +56,41 @@ namespace SeamlessIE.Tests
                     Assert.IsType<EditableBodySignatureManager>(host.Editable("message"));
                 }
             });
+        }
+
+        [Fact]
+        public void PurchaseThankYouTagOnTheServiceDomainRefreshesTheLicence()
+        {
+            MemoryTarget main_log = new MemoryTarget { Name = "purchase_memory", Layout = "${message}" };
+            LogManager.Configuration.AddRuleForAllLevels(main_log, "Main");
+            LogManager.ReconfigExistingLoggers();
+            try
+            {
+                Gui.Run(() =>
+                {
+                    using (Host host = new Host("<p id='" + Settings.Default.PurchaseTag + "'>Thank you</p>", "http://" + Settings.Default.GingerDomain + "/thanks"))
+                    {
+                        host.Scan();
+                    }
+                });
+                Assert.Contains("Found purchase thank-you tag in page.", main_log.Logs);
+                Assert.Contains("Refresh License Status.", main_log.Logs.SkipWhile(line => line != "Found purchase thank-you tag in page."));
+            }
+            finally
+            {
+                LogManager.Configuration.RemoveTarget(main_log.Name);
+            }
+        }
+
+        [Fact]
+        public void RegistrationHandsTheModuleToTheHostAsABrowserHelperObject()
+        {
+            string key = @"Software\Microsoft\Windows\CurrentVersion\Explorer\Browser Helper Objects\{0877C1FC-19C6-4FE2-8E3D-699D8EDB2964}";
+            IEModule.RegisterIEModule(typeof(IEModule));
+            using (RegistryKey registered = Registry.LocalMachine.OpenSubKey(key))
+                Assert.NotNull(registered);
+            IEModule.UnregisterIEModule(typeof(IEModule));
+            Assert.Null(Registry.LocalMachine.OpenSubKey(key));
         }
 
         [Fact]

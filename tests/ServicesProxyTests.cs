@@ -49,11 +49,8 @@ namespace SeamlessIE.Tests
             {
                 IEModule module = new IEModule();
                 module.Connect(null, 11);
-                module.Services.CreateInstances();
                 string text = "Thsi sentence has one mistake.";
-                TextCorrection answer = null;
-                module.Speller.SpellCheck(text, false, correction => answer = correction);
-                Gui.WaitFor(() => answer != null);
+                TextCorrection answer = Host.Check(module, text);
 
                 ginger.Correction mistake = answer.Corrections.Single();
                 Assert.Equal(0, mistake.MistakeTextFromIndex);
@@ -97,11 +94,8 @@ namespace SeamlessIE.Tests
             {
                 IEModule module = new IEModule();
                 module.Connect(null, 11);
-                module.Services.CreateInstances();
                 string text = "Zorblat came by.";
-                TextCorrection answer = null;
-                module.Speller.SpellCheck(text, false, correction => answer = correction);
-                Gui.WaitFor(() => answer != null);
+                TextCorrection answer = Host.Check(module, text);
                 Assert.Equal("Zorblat", answer.Corrections.Single().MistakeText);
 
                 module.Speller.AddToDictionary("Zorblat");

@@ -86,7 +86,7 @@ namespace DalviLin
         public void GetGingerHTMLSignature(out string pvarSignatureID, out string pBstrSignatue)
         {
             pvarSignatureID = "local-signature-1";
-            pBstrSignatue = "<div>Checked before sending.<span title=\"Ginger Signature\"></span></div>";
+            pBstrSignatue = "<div id=\"signature\">Checked before sending.<span title=\"Ginger Signature\"></span></div>";
         }
 
         public void ShowTrayMessage(string bstrMessage, string bstrMessageType)

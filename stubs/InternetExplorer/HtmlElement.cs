@@ -100,6 +100,15 @@ namespace InternetExplorer
             body?.Changed(before);
         }
 
+        // Host side: deletes the element from the page, as a user deleting it in an editor does.
+        public void Remove()
+        {
+            BodyElement body = Body();
+            string before = body?.Text;
+            Node.ParentNode.RemoveChild(Node);
+            body?.Changed(before);
+        }
+
         // visibility and display as the style attribute sets them, else their defaults.
         public IHTMLCurrentStyle currentStyle => new CurrentStyle(
             Style("visibility") ?? "inherit",

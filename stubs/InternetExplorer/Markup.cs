@@ -2,6 +2,7 @@
 // markup and display pointers, the caret, change notification and highlight segments.
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using SeamlessIE.myhtml;
 
 namespace InternetExplorer
@@ -116,7 +117,20 @@ namespace InternetExplorer
             sinks.Remove(dwCookie);
         }
 
+        // As in the browser, the sinks hear of a change from the message loop, once the edit that
+        // made it is over; with no message loop on the thread they hear at once.
         public void Notify()
+        {
+            SynchronizationContext context = SynchronizationContext.Current;
+            if (context == null)
+            {
+                NotifySinks();
+                return;
+            }
+            context.Post(state => NotifySinks(), null);
+        }
+
+        void NotifySinks()
         {
             foreach (IHTMLChangeSink sink in sinks.Values.ToList())
             {
