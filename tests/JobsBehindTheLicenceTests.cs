@@ -79,14 +79,15 @@ namespace SeamlessIE.Tests
                     List<ADXIEContextMenuItem> menu = host.RightClick("comment", 17, out cancelBubble);
                     Assert.True(cancelBubble);
                     string[] suggestions = hapy.Suggestions.Take(Settings.Default.MaxSuggestions).Select(s => s.Text).ToArray();
-                    Assert.Equal(new[] { "Ginger" }.Concat(suggestions).Concat(new[] { "Ignore correction", "Add to dictionary", "Buy Now", "----" }),
+                    string header = ((ADXIEContextMenuCommandItem)Host.Private(host.Module, "ContextMenuHeader")).Caption;
+                    Assert.Equal(new[] { header }.Concat(suggestions).Concat(new[] { "Ignore correction", "Add to dictionary", "Buy Now", "----" }),
                         Host.Captions(menu));
                     Assert.Equal(Host.Captions(menu), Host.Captions(host.RightClick("comment", 17)));
                     Assert.Equal(opened + 2, Reports("ReportContextMenuOpened").Count);
                     Assert.Equal("ReportContextMenuOpened(SeamlessIE, hapy, " + Sentence + ", 5, 8, Spelling)", Reports("ReportContextMenuOpened").Last());
 
                     Settings.Default.MaxSuggestions = 2;
-                    Assert.Equal(new[] { "Ginger" }.Concat(suggestions.Take(2)), Host.Captions(host.RightClick("comment", 17)).Take(3));
+                    Assert.Equal(new[] { header }.Concat(suggestions.Take(2)), Host.Captions(host.RightClick("comment", 17)).Take(3));
                     Settings.Default.Reload();
 
                     host.Browser.Document.Select(true);
@@ -199,7 +200,7 @@ namespace SeamlessIE.Tests
                     host.Scan();
                     host.Correct("comment", Sentence);
 
-                    host.Click(host.RightClick("comment", 17), "Ginger");
+                    host.Module.ClickItem(host.RightClick("comment", 17)[0]);
                     host.Click(host.RightClick("comment", 17), "Buy Now");
 
                     Assert.Equal(new[] { Settings.Default.ContactURL, "http://localhost/buy" }, host.Browser.Navigations);
@@ -223,7 +224,7 @@ namespace SeamlessIE.Tests
 
                     string html = host.Field("message").innerHTML;
                     Assert.StartsWith("I am happy.", host.Field("message").Text);
-                    Assert.True(html.IndexOf("<span title=\"Ginger Signature\"></span>") < html.IndexOf("gmail_quote"));
+                    Assert.True(html.IndexOf("<div id=\"signature\">") < html.IndexOf("gmail_quote"));
                     Assert.StartsWith("ReportEmailWithSignature(SeamlessIE, Added, local-signature-1, ", Reports("ReportEmailWithSignature").Last());
 
                     host.Browser.Document.FindElement("signature").Remove();

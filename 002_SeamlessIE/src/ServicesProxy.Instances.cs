@@ -39,7 +39,7 @@ namespace SeamlessIE
             }
             catch (Exception e)
             {
-                Log.Main.WarnException("Failed to create Ginger services.", e);
+                Log.Main.WarnException("Failed to create the correction services.", e);
             }
         }
 
@@ -62,7 +62,7 @@ namespace SeamlessIE
             }
             catch (Exception e)
             {
-                Log.Main.WarnException("Failed to unsubscribe from Ginger services.", e);
+                Log.Main.WarnException("Failed to unsubscribe from the correction services.", e);
             }
             controller = null;
             user_mgmt = null;
