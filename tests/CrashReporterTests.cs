@@ -1,8 +1,6 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
-using NLog;
-using NLog.Config;
-using NLog.Targets;
 using Xunit;
 
 namespace SeamlessIE.Tests
@@ -13,19 +11,10 @@ namespace SeamlessIE.Tests
         public void ReportWritesOuterAndInnerExceptionToTheCrashLog()
         {
             Assert.True(Log.IsInitialized());
-            MemoryTarget crash_log = new MemoryTarget { Name = "crash_memory", Layout = "${logger}|${message}" };
-            LogManager.Configuration.AddRuleForAllLevels(crash_log, "Crash");
-            LogManager.ReconfigExistingLoggers();
-            try
-            {
-                CrashReporter.Report(new InvalidOperationException("outer failure", new FormatException("inner failure")));
-            }
-            finally
-            {
-                LogManager.Configuration.RemoveTarget(crash_log.Name);
-            }
+            IList<string> crash_log = Host.Logged("Crash", "${logger}|${message}",
+                () => CrashReporter.Report(new InvalidOperationException("outer failure", new FormatException("inner failure"))));
 
-            string report = crash_log.Logs.Single();
+            string report = crash_log.Single();
             Assert.StartsWith("Crash|", report);
             Assert.Contains("(Outer exception)", report);
             Assert.Contains("Exception Type:        System.InvalidOperationException", report);

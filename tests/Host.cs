@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using AddinExpress.IE;
 using InternetExplorer;
+using NLog;
+using NLog.Targets;
 using SeamlessIE.ginger;
 
 namespace SeamlessIE.Tests
@@ -135,6 +137,25 @@ namespace SeamlessIE.Tests
         public static List<Sentence> Sentences(EditableBase editable)
         {
             return (List<Sentence>)Private(editable, "sents");
+        }
+
+        /// <summary>
+        /// Runs the action and returns what the logger wrote meanwhile, in the layout given.
+        /// </summary>
+        public static IList<string> Logged(string logger, string layout, Action action)
+        {
+            MemoryTarget memory = new MemoryTarget { Name = "captured_" + logger, Layout = layout };
+            LogManager.Configuration.AddRuleForAllLevels(memory, logger);
+            LogManager.ReconfigExistingLoggers();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                LogManager.Configuration.RemoveTarget(memory.Name);
+            }
+            return memory.Logs;
         }
 
         public static object Private(object target, string field)

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using NLog;
-using NLog.Targets;
 using SeamlessIE.Properties;
 using Xunit;
 
@@ -61,25 +59,15 @@ namespace SeamlessIE.Tests
         [Fact]
         public void PurchaseThankYouTagOnTheServiceDomainRefreshesTheLicence()
         {
-            MemoryTarget main_log = new MemoryTarget { Name = "purchase_memory", Layout = "${message}" };
-            LogManager.Configuration.AddRuleForAllLevels(main_log, "Main");
-            LogManager.ReconfigExistingLoggers();
-            try
+            IList<string> main_log = Host.Logged("Main", "${message}", () => Gui.Run(() =>
             {
-                Gui.Run(() =>
+                using (Host host = new Host("<p id='" + Settings.Default.PurchaseTag + "'>Thank you</p>", "http://" + Settings.Default.GingerDomain + "/thanks"))
                 {
-                    using (Host host = new Host("<p id='" + Settings.Default.PurchaseTag + "'>Thank you</p>", "http://" + Settings.Default.GingerDomain + "/thanks"))
-                    {
-                        host.Scan();
-                    }
-                });
-                Assert.Contains("Found purchase thank-you tag in page.", main_log.Logs);
-                Assert.Contains("Refresh License Status.", main_log.Logs.SkipWhile(line => line != "Found purchase thank-you tag in page."));
-            }
-            finally
-            {
-                LogManager.Configuration.RemoveTarget(main_log.Name);
-            }
+                    host.Scan();
+                }
+            }));
+            Assert.Contains("Found purchase thank-you tag in page.", main_log);
+            Assert.Contains("Refresh License Status.", main_log.SkipWhile(line => line != "Found purchase thank-you tag in page."));
         }
 
         [Fact]

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using NLog;
-using NLog.Targets;
 using SeamlessIE.ginger;
 using Xunit;
 
@@ -116,22 +114,18 @@ namespace SeamlessIE.Tests
         public void DisabledProductIsReportedAndLoggedByTheProxy()
         {
             ServicesProxy proxy = Connected();
-            MemoryTarget main_log = new MemoryTarget { Name = "main_memory", Layout = "${message}" };
-            LogManager.Configuration.AddRuleForAllLevels(main_log, "Main");
-            LogManager.ReconfigExistingLoggers();
             try
             {
-                new DalviLin.ServicesController().DisableProduct(true);
+                IList<string> main_log = Host.Logged("Main", "${message}", () => new DalviLin.ServicesController().DisableProduct(true));
                 bool disabled;
                 proxy.IsProductDisabled(out disabled);
                 Assert.True(disabled);
-                Assert.Contains("OnBeforeShutdownEventHandlerEvent OffTrue.", main_log.Logs);
+                Assert.Contains("OnBeforeShutdownEventHandlerEvent OffTrue.", main_log);
             }
             finally
             {
                 new DalviLin.ServicesController().DisableProduct(false);
                 proxy.Cleanup();
-                LogManager.Configuration.RemoveTarget(main_log.Name);
             }
         }
     }
