@@ -34,11 +34,13 @@ namespace SeamlessIE.Tests
         {
             Gui.Run(() =>
             {
-                using (Host host = new Host(Fields, "http://localhost/page", Frame))
+                const string read_only_and_untyped = "<input type='text' id='ro' readonly='readonly' value='Read only'/><input id='untyped' value='No type here'/>";
+                using (Host host = new Host(Fields + read_only_and_untyped, "http://localhost/page", Frame))
                 {
                     host.Scan();
                     Assert.Equal(new[] {
                         "<Editable: element.tagName=INPUT, element.id=subject>",
+                        "<Editable: element.tagName=INPUT, element.id=untyped>",
                         "<Editable: element.tagName=TEXTAREA, element.id=comment>",
                         "<Editable: element.tagName=BODY, element.id=message>" }, Ids(host));
                     Assert.IsType<EditableBody>(host.Editable("message"));

@@ -56,10 +56,16 @@ namespace InternetExplorer
 
         internal HtmlElement Parent => Document.Wrap(Node.ParentNode as XmlElement);
 
-        // The attribute's text, "" when it is absent; names are not case-sensitive.
+        // The attribute's text, "" when it is absent; names are not case-sensitive. As in IE,
+        // readonly answers the boolean property, and an input without a type is a text field.
         public object getAttribute(string strAttributeName, int lFlags)
         {
-            return Attribute(Node, strAttributeName) ?? "";
+            string value = Attribute(Node, strAttributeName);
+            if (strAttributeName.Equals("readonly", StringComparison.OrdinalIgnoreCase))
+                return value != null;
+            if (value == null && tagName == "INPUT" && strAttributeName.Equals("type", StringComparison.OrdinalIgnoreCase))
+                return "text";
+            return value ?? "";
         }
 
         // where is "beforeBegin", "afterBegin", "beforeEnd" or "afterEnd".
