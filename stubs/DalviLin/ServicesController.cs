@@ -54,8 +54,6 @@ namespace DalviLin
 
         public void ValidateConnectionState()
         {
-            bool online;
-            IsCorrectionServerOnline(out online);
         }
 
         public void DisableProduct(bool varDisable)
