@@ -132,9 +132,9 @@ namespace SeamlessIE.Tests
                 using (Host host = new Host(Fields))
                 {
                     host.Scan();
-                    host.Caret("comment", 5);
-                    Assert.False(host.Field("comment").FireEvent("oncontextmenu").cancelBubble);
-                    Assert.Empty(host.Module.ShowContextMenu());
+                    bool cancelBubble;
+                    Assert.Empty(host.RightClick("comment", 5, out cancelBubble));
+                    Assert.False(cancelBubble);
                 }
             });
         }
