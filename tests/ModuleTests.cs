@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using SeamlessIE.Properties;
@@ -101,6 +102,14 @@ namespace SeamlessIE.Tests
                     Assert.Equal(new[] { "The meeting went well.", " ", "We agreed on the plan.", " ", "Then we left" },
                         after.Select(s => s.NormalText));
                     Assert.Same(before[0], after[0]);
+
+                    // Stepping over whitespace that runs to the end of the field stops there.
+                    host.Type("comment", "  ");
+                    myhtml.IHTMLTxtRange tail = host.Editable("comment").CreateTextRange();
+                    tail.moveStart("character", tail.text.Length - 2);
+                    tail.collapse(true);
+                    Assert.True(Task.Run(() => Assert.Equal(2, Utils.StepOverWhitespaces(tail))).Wait(5000));
+                    Assert.Equal("  ", tail.text);
                 }
             });
         }
@@ -153,9 +162,14 @@ namespace SeamlessIE.Tests
             });
         }
 
+        static NativeWindow Listener()
+        {
+            return (NativeWindow)typeof(IEModule).GetField("g_oWinListener", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        }
+
         static void WindowMessage(int message)
         {
-            NativeWindow listener = (NativeWindow)typeof(IEModule).GetField("g_oWinListener", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            NativeWindow listener = Listener();
             typeof(NativeWindow).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(listener, new object[] { Message.Create(listener.Handle, message, IntPtr.Zero, IntPtr.Zero) });
         }
@@ -165,11 +179,15 @@ namespace SeamlessIE.Tests
         {
             Gui.Run(() =>
             {
+                Host closing = new Host(Fields);
+                NativeWindow listener = Listener();
                 using (Host host = new Host(Fields))
                 {
                     host.Scan();
                     EditableBase comment = host.Editable("comment");
                     Assert.Equal(2, host.Editables.Count);
+                    // Another tab in the process closing leaves the shared listener window alone.
+                    Assert.Empty(Host.Logged("Crash", "${message}", closing.Dispose));
 
                     WindowMessage(0x80FA);
                     host.Scan();
@@ -186,6 +204,9 @@ namespace SeamlessIE.Tests
                     host.Scan();
                     Assert.Equal(2, host.Editables.Count);
                 }
+                // The last tab closing destroys it, and the next connect makes a new one.
+                using (Host later = new Host(Fields))
+                    Assert.NotSame(listener, Listener());
             });
         }
 
@@ -203,6 +224,16 @@ namespace SeamlessIE.Tests
 
                 Assert.All(fields, field => Assert.False(field.IsValid()));
                 Assert.False(host.Module.Services.IsProxyInitialized());
+
+                // A tab closed while a transaction holds its fields down still releases the services.
+                Host busy = new Host(Fields);
+                busy.Scan();
+                WindowMessage(0x80FA);
+                busy.Scan();
+                Assert.Empty(busy.Editables);
+                WindowMessage(0x80FB);
+                busy.Dispose();
+                Assert.False(busy.Module.Services.IsProxyInitialized());
             });
         }
     }

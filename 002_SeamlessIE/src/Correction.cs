@@ -45,8 +45,16 @@ namespace SeamlessIE
                 if (highlight != null)
                 {
                     var highlight_services = document as IHighlightRenderingServices;
-                    highlight_services.RemoveSegment(highlight);
-                    Utils.Release(highlight);
+                    try
+                    {
+                        highlight_services.RemoveSegment(highlight);
+                    }
+                    finally
+                    {
+                        // Cleared too, so a repeated call does not remove the released segment again.
+                        Utils.Release(highlight);
+                        highlight = null;
+                    }
                 }
             }
             catch (System.Runtime.InteropServices.COMException e)

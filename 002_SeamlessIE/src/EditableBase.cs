@@ -444,7 +444,8 @@ namespace SeamlessIE
                     }
                 }
                 // A pending tail is kept unless it is whitespace only and the previous sentence is
-                // also whitespace only, which stops runs of empty sentences from piling up.
+                // also whitespace only, which stops runs of empty sentences from piling up; a
+                // dropped tail is cleaned up.
                 if (last_new_sent != null)
                 {
                     if (parsed_sents.Count == 0 ||
@@ -452,6 +453,10 @@ namespace SeamlessIE
                         !parsed_sents[parsed_sents.Count - 1].IsNullOrWhiteSpaces())
                     {
                         parsed_sents.Add(last_new_sent);
+                    }
+                    else
+                    {
+                        last_new_sent.Cleanup();
                     }
                 }
                 sents = parsed_sents;

@@ -177,8 +177,8 @@ namespace SeamlessIE
 
         int iSignatureCookieIdx = sBodyHTML.IndexOf(m_sSignatureCookie);
         // An existing marker counts only when it comes before the quote; one inside the quoted
-        // earlier message does not stop a new insertion. Index 0 is not treated as found.
-        if (iSignatureCookieIdx > 0)
+        // earlier message does not stop a new insertion.
+        if (iSignatureCookieIdx >= 0)
         {
           if (iQuoteIdx == -1)
           {

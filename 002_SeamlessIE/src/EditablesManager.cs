@@ -392,7 +392,7 @@ namespace SeamlessIE
         if (frames == null)
         {
           Log.Main.Warn("Document frames collection is null! document.url={0}.", document.url);
-          return new List<EditableBase>();
+          return new_editables;
         }
         for (int i = 0; i < frames.length; ++i)
         {

@@ -32,6 +32,7 @@ namespace SeamlessIE
         private static string product_version;
 
         static private MyNativeWindowListener g_oWinListener;
+        static private int g_nConnectedModules;
 
         [ComVisible(true)]
         public class IECustomContextMenuCommands : IEModule.ADXIEContextMenuCommandDispatcher
@@ -174,6 +175,8 @@ namespace SeamlessIE
             BrowserVersion = IEVersion;
             try
             {
+                // Counted before anything can throw, as OnDisconnect always counts down.
+                g_nConnectedModules++;
                 services = new ServicesProxy();
                 speller = new Speller(this);
                 editables = new EditablesManager(this);
@@ -181,7 +184,7 @@ namespace SeamlessIE
                 SystemEvents.PowerModeChanged += new PowerModeChangedEventHandler(OnPowerModeChanged);
 
                 // One listener window serves all modules in the process, since it is static; it is
-                // created only once.
+                // created by the first module to connect and kept until the last one disconnects.
                 if (g_oWinListener == null)
                     g_oWinListener = new MyNativeWindowListener();
 
@@ -200,11 +203,13 @@ namespace SeamlessIE
             Log.Main.Debug("Enter.");
             try
             {
-                // The three parts are created together in OnConnect, so a non-null editables is
-                // taken to mean speller and services exist too.
+                // Editables is null while a transaction is in progress or the product is disabled;
+                // services and speller are created together in OnConnect, so a non-null speller
+                // means services exists too.
                 if (editables != null)
-                {
                     editables.Cleanup();
+                if (speller != null)
+                {
                     speller.Cleanup();
                     services.Cleanup();
                 }
@@ -213,10 +218,14 @@ namespace SeamlessIE
                 // method.
                 SystemEvents.PowerModeChanged -= new PowerModeChangedEventHandler(OnPowerModeChanged);
 
-                // Destroys the shared listener window, but the static reference stays set, so a
-                // later connect in the same process does not create a new one.
-                if (g_oWinListener != null)
-                    g_oWinListener.DestroyHandle();
+                // The shared listener window is destroyed once the last module in the process
+                // disconnects; the reference is cleared first, so a later connect creates a new one.
+                if (--g_nConnectedModules == 0 && g_oWinListener != null)
+                {
+                    MyNativeWindowListener listener = g_oWinListener;
+                    g_oWinListener = null;
+                    listener.DestroyHandle();
+                }
             }
             catch (Exception ex)
             {
@@ -481,11 +490,17 @@ namespace SeamlessIE
                 ContextMenuHeader.Visible = false;
 
                 // Remove menu items from the bottom (up to the initial count) to avoid duplicate items in subsequent calls
+                // Removed items are disposed too, which takes them out of the components container.
                 while (ContextMenu.Count > initial_menu_items)
+                {
+                    ADXIEContextMenuItem removed = ContextMenu[initial_menu_items];
                     ContextMenu.RemoveAt(initial_menu_items);
+                    removed.Dispose();
+                }
 
                 myhtml.IMarkupPointer position = GetCaretPointer();
-                Correction correction = editables.FindCorrection(position);
+                // Editables is null while a transaction is in progress or the product is disabled.
+                Correction correction = editables == null ? null : editables.FindCorrection(position);
                 // With no correction under the caret, only the initial items stay and the header
                 // stays hidden.
                 if (correction == null)
@@ -859,6 +874,7 @@ namespace SeamlessIE
                 {
                     foreground.Dispose();
                     background.Dispose();
+                    font.Dispose();
                     graphics.Dispose();
                 }
             }

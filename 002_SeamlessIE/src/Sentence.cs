@@ -151,8 +151,9 @@ namespace SeamlessIE {
             bool same = pc == 1;
             // Keep the two existing sentences only when the reparse gives exactly two, the first
             // ends where merge ended, and this sentence was not edited. Otherwise the fresh parse
-            // replaces both.
+            // replaces both; when the two are kept, the fresh parse is cleaned up.
             if (result.Count == 2 && same && !changed) {
+                foreach (Sentence s2 in result) s2.Cleanup();
                 return new List<Sentence> { merge, this };
             }
             if(!same) Log.Main.Info("Merged sentences, merge={0}, this={1}.", merge, this);

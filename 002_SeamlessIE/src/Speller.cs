@@ -44,6 +44,7 @@ namespace SeamlessIE {
         public void Cleanup() {
             Log.Main.Debug("Enter.");
             callbacks.Clear();
+            iemodule.Services.GTT_callback -= OnGingerTheTextDone;
             iemodule = null;
         }
 

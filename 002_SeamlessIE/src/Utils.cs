@@ -56,7 +56,9 @@ namespace SeamlessIE
       do
       {
         // NOTE: In Internet Explorer 9 /r/n characters are counted as individual character, so text.Length is greater.
-        text_range.moveEnd("character", 1);
+        // At the end of the text the range cannot grow, and what it stepped over is kept.
+        if (text_range.moveEnd("character", 1) == 0)
+          return n + i;
         ++i;
       } while (IsNullOrWhiteSpaces(text_range.text));
       text_range.moveEnd("character", -1);
@@ -93,7 +95,7 @@ namespace SeamlessIE
         provider.QueryService(ref IID_IWebBrowserApp, ref IID_IWebBrowser2, out iwebbrowser);
         Interop.SHDocVw.IWebBrowser2 webbrowser2 = iwebbrowser as Interop.SHDocVw.IWebBrowser2;
         myhtml.IHTMLDocument2 document = webbrowser2.Document as myhtml.IHTMLDocument2;
-        Release(provider);
+        // provider is the caller's window under another interface, so only webbrowser2 is released.
         Release(webbrowser2);
         return document;
       }
@@ -110,10 +112,12 @@ namespace SeamlessIE
 
     public static string GetIEVersion()
     {
-      Microsoft.Win32.RegistryKey ms_internet = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Internet Explorer");
-      if (ms_internet == null)
-        return null;
-      return ms_internet.GetValue("Version").ToString();
+      using (Microsoft.Win32.RegistryKey ms_internet = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Internet Explorer"))
+      {
+        if (ms_internet == null)
+          return null;
+        return ms_internet.GetValue("Version").ToString();
+      }
     }
   }
 }
